@@ -1,0 +1,16 @@
+#region
+
+using System;
+
+#endregion
+
+namespace GoogleMobileAds.Api
+{
+    /// <summary>
+    /// Passed to ad load failure handlers; Message carries the failure text.
+    /// </summary>
+    public class AdFailedToLoadEventArgs : EventArgs
+    {
+        public string Message { get; set; }
+    }
+}
