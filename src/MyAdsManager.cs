@@ -88,10 +88,10 @@ public class MyAdsManager : MonoBehaviour {
 	
 		if(Application.isEditor)
 		return;
-		// Nothing increments numAdsShow in the shown code.
 		if(numAdsShow<4)
 		if (interstitial.IsLoaded())
 		{
+			numAdsShow++;
 			interstitial.Show();
 		}
 	}
