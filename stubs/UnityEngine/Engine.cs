@@ -206,8 +206,11 @@ namespace UnityEngine
 		// An empty scene, with every static state of the engine and the ads back to its start.
 		public static void Reset()
 		{
+			// An object's components go with it, so a static reference to one (HOTween's runner)
+			// compares equal to null.
 			foreach (var o in objects)
-				o.destroyed = true;
+				foreach (Object x in o.components.Append<Object>(o))
+					x.destroyed = true;
 			objects.Clear();
 			toDestroy.Clear();
 			invokes.Clear();
