@@ -9,15 +9,6 @@ public class CareTests : Scene
 	SoundEffect girl, boy;
 	Play3Control pc;
 
-	static T Tool<T>(string name, float x, float y) where T : Component
-	{
-		var o = Obj(name, x, y);
-		Add<SpriteRenderer>(o);
-		Add<BoxCollider2D>(o);
-		Add<DrapItem>(o);
-		return Add<T>(o);
-	}
-
 	static GameObject G(string n) => new GameObject(n);
 	static Vector3 V(float x, float y) => new Vector3(x, y, 0);
 	static void Pos(Component c, float x, float y) => Assert.Equal(V(x, y), c.transform.position);

@@ -57,6 +57,16 @@ public abstract class Scene
 		return o;
 	}
 
+	// A tool at (x, y) with DrapItem and the step script T, switched on by the test.
+	protected static T Tool<T>(string name, float x, float y) where T : Component
+	{
+		var o = Obj(name, x, y);
+		Add<SpriteRenderer>(o);
+		Add<BoxCollider2D>(o);
+		Add<DrapItem>(o);
+		return Add<T>(o);
+	}
+
 	protected static void Mouse(float x, float y) { Input.mousePosition = new Vector3(500 + x * 60, 300 + y * 60); }
 
 	protected static void Press(float x, float y)

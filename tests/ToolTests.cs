@@ -5,16 +5,6 @@ using Xunit;
 // Section C of the jobs: dragging the tools and every step of the salon.
 public class ToolTests : Scene
 {
-	// A tool at (x, y) with DrapItem and the step script T, switched on by the test.
-	static T Tool<T>(string name, float x, float y) where T : Component
-	{
-		var o = Obj(name, x, y);
-		Add<SpriteRenderer>(o);
-		Add<BoxCollider2D>(o);
-		Add<DrapItem>(o);
-		return Add<T>(o);
-	}
-
 	[Fact]
 	public void C2_WashingFadesEachSpotThenTheNextToolComes()
 	{
