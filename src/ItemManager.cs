@@ -111,9 +111,9 @@ public class ItemManager : MonoBehaviour {
 		
 		PlayerPrefs.SetInt(this.gameObject.name,indexTmp);
 		
-		// Resets OJToSetLayer to its default after every change, including after None has just
-		// cleared its sprite.
-		if(OJToSetLayer!=null)
+		// Resets OJToSetLayer to its default after every change but None, which leaves its sprite
+		// cleared.
+		if(OJToSetLayer!=null&&!(imgs[indexTmp]!=null&&imgs[indexTmp].type==LayerCustom.Type.None))
 		{
 			OJToSetLayer.GetComponent<ItemManager>().ChangeSpriteDefault();
 		}
@@ -182,7 +182,7 @@ public class ItemManager : MonoBehaviour {
 		
 		PlayerPrefs.SetInt(this.gameObject.name,index);
 		
-		if(OJToSetLayer!=null)
+		if(OJToSetLayer!=null&&!(imgs[index]!=null&&imgs[index].type==LayerCustom.Type.None))
 		{
 			OJToSetLayer.GetComponent<ItemManager>().ChangeSpriteDefault();
 		}
@@ -246,7 +246,7 @@ public class ItemManager : MonoBehaviour {
 		
 		PlayerPrefs.SetInt(this.gameObject.name,index);
 
-		if(OJToSetLayer!=null)
+		if(OJToSetLayer!=null&&!(imgs[index]!=null&&imgs[index].type==LayerCustom.Type.None))
 		{
 			OJToSetLayer.GetComponent<ItemManager>().ChangeSpriteDefault();
 		}

@@ -48,12 +48,13 @@ public class MakeoverTests : Scene
 		hair.AutoChangeWithIndex(1);
 		Assert.False(R(hair).enabled);
 		Choose(hair, 3);
+		Assert.Null(R(face).sprite);
 		var back = Im("Hair", face.gameObject, true);
 		Frames(1);
 		Assert.Same(s[3], R(back).sprite);
-		Assert.Null(R(face).sprite);
 		hair.AutoChange();
 		Assert.Same(s[0], R(hair).sprite);
+		Assert.Same(s[0], R(face).sprite);
 		Assert.Equal(6, R(hair).sortingOrder);
 	}
 
