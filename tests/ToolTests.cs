@@ -128,6 +128,8 @@ public class ToolTests : Scene
 		Release();
 		Assert.Same(up, r.sprite);
 		Assert.False(d.collider2D.enabled);
+		Frames(30);
+		Press(s.transform.position.x, s.transform.position.y);
 		PlayerLoop.Run(1);
 		Assert.Equal(new Vector3(-2, 1, 0), s.transform.position);
 		Assert.True(d.collider2D.enabled && d.Shadow.activeSelf && d.Help1.activeSelf);

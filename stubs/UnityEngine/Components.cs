@@ -20,8 +20,11 @@ namespace UnityEngine
 	{
 		internal virtual Vector2 HalfSize() { return Vector2.zero; }
 
+		// A disabled collider, or one on an inactive object, is out of the physics world.
 		public bool OverlapPoint(Vector2 point)
 		{
+			if (!enabled || !gameObject.activeInHierarchy)
+				return false;
 			Vector3 c = transform.position;
 			Vector2 h = HalfSize();
 			return System.Math.Abs(point.x - c.x) <= h.x && System.Math.Abs(point.y - c.y) <= h.y;

@@ -255,16 +255,19 @@ namespace UnityEngine
 			return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<Collider2D>().Where(c => c.enabled && !c.destroyed);
 		}
 
-		// Every two enabled, overlapping colliders of active objects, to both sides.
+		// Every two enabled, overlapping colliders of active objects, to both sides. Physics does
+		// not step while time stands still, and a destroyed collider gets no exit.
 		static void Triggers()
 		{
+			if (Time.timeScale == 0)
+				return;
 			var all = Colliders().ToArray();
 			var now = new HashSet<(Collider2D, Collider2D)>();
 			for (int i = 0; i < all.Length; i++)
 				for (int j = i + 1; j < all.Length; j++)
 					if (all[i].gameObject != all[j].gameObject && all[i].Overlaps(all[j]))
 						now.Add((all[i], all[j]));
-			foreach (var pair in touching.Where(p => !now.Contains(p)).ToArray())
+			foreach (var pair in touching.Where(p => !now.Contains(p) && !p.Item1.destroyed && !p.Item2.destroyed).ToArray())
 				Both(pair, "OnTriggerExit2D");
 			foreach (var pair in now)
 				if (!touching.Contains(pair))
