@@ -116,6 +116,7 @@ public class StartTests : Scene
 		Add<TermOfUse>(t2);
 		Add<TermOfUse>(t1);
 		On(canvas, t2, t1, xml, Add<MyAdsManager>(Obj("Ads")).gameObject, Add<FullScreen>(Obj("FS"), f => { f.DialogQuit = dialog; f.EnableBanner = true; }).gameObject);
+		Camera.main.aspect = 1;
 		Frames(1);
 		Assert.Equal(5f / 3, Camera.main.aspect);
 		Assert.Equal(GraphicRaycaster.BlockingObjects.All, gr.blockingObjects);
