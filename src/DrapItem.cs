@@ -38,6 +38,7 @@ public class DrapItem : MonoBehaviour {
     public GameObject GrButtonSetting;
 
 	private bool moving;
+	private bool layerRaised;
 
 	void Awake () {
 		// SpriteRenderChange must be assigned when ChangeSpriteOnMouseDown is set. Sprite_Up is
@@ -165,6 +166,7 @@ public class DrapItem : MonoBehaviour {
 					Shadow.SetActive(false);
 
 				moving = true;
+				layerRaised = true;
 
 				if(renderer!=null)
 					renderer.sortingOrder +=layerDrapSub;
@@ -246,6 +248,9 @@ public class DrapItem : MonoBehaviour {
 	}
 
 	public void BackupLayer() {
+		if(!layerRaised)
+			return;
+		layerRaised = false;
 		if(renderer!=null)
 			renderer.sortingOrder -=layerDrapSub;
 		foreach(var child in OJChild)
@@ -303,7 +308,7 @@ public class DrapItem : MonoBehaviour {
 
         if (GrButtonSetting != null)
         {
-            GrButtonSetting.SetActive(false);
+            GrButtonSetting.SetActive(true);
         }
         if (Shadow != null)
             Shadow.SetActive(true);

@@ -130,6 +130,7 @@ public class CareTests : Scene
 		GameObject h = G("H"), q = G("Q"), cg = G("CG"), ng = Obj("NG");
 		c.TargetEye1 = Eye(1, 0); c.TargetEye2 = Eye(1, 3); c.Help1 = h; c.Help2 = G("H2"); c.Quangtham = q;
 		c.SoundPlay = BG; c.EffManager = Fx(); c.TransformEff = c.transform; c.CurrentGr = cg; c.NextGr = ng;
+		var dr = c.GetComponent<DrapItem>(); dr.layerDrapSub = 5; dr.GrButtonSetting = G("GS");
 		c.gameObject.SetActive(true);
 		Drag(-3, 0, 1, 0);
 		Played();
@@ -146,8 +147,9 @@ public class CareTests : Scene
 		Played();
 		Assert.NotNull(Clone("Eff"));
 		Run(1.1f);
-		On(ng);
+		On(ng, dr.GrButtonSetting);
 		No(cg);
+		Assert.Equal(0, c.renderer.sortingOrder);
 	}
 
 	Duachuot Cuc()
