@@ -140,12 +140,17 @@ public class MakeoverTests : Scene
 	[Fact]
 	public void D4_TheEyeSitsTowardsThePointer()
 	{
-		var e = Obj("Eye", 1, 1);
+		var h = Obj("Head", 1, 1);
+		var e = Obj("Eye", 1, 1, 0, h.transform);
 		Add<EyeController>(e);
 		e.SetActive(true);
+		h.SetActive(true);
 		Mouse(4, 5);
 		Frames(1);
 		Assert.Equal(new Vector3(1.012f, 1.016f), e.transform.position);
+		Mouse(1, 1);
+		Frames(1);
+		Assert.Equal(new Vector3(1, 1), e.transform.position);
 	}
 
 	GameObject Hint(string name)

@@ -252,11 +252,14 @@ namespace UnityEngine
 				if (parentTransform == null)
 					localPosition = value;
 				else
-				{
-					Vector3 d = value - parentTransform.position, s = parentTransform.lossyScale;
-					localPosition = new Vector3(d.x / s.x, d.y / s.y, d.z / s.z);
-				}
+					localPosition = parentTransform.InverseTransformPoint(value);
 			}
+		}
+
+		public Vector3 InverseTransformPoint(Vector3 point)
+		{
+			Vector3 d = point - position, s = lossyScale;
+			return new Vector3(d.x / s.x, d.y / s.y, d.z / s.z);
 		}
 
 		// Setting the parent keeps the world position.
