@@ -43,6 +43,10 @@ public GameObject GrBT2;
 		camera.cullingMask = -1;    // Include all rendered objects when capturing
  	    camera.targetTexture = renderTexture;
 		// The texture takes the render texture's size, not the screen size read in Start.
+		// The previous capture's texture and sprite are freed before new ones are made.
+		if(screenShot!=null){
+		Destroy(imgKhunghinh.sprite);
+		Destroy(screenShot);}
 		screenShot = new Texture2D(renderTexture.width, renderTexture.height, TextureFormat.RGB24, false);
 		camera.Render();
 		// ReadPixels reads from the active render texture, so it must be set after rendering and
@@ -81,7 +85,7 @@ public GameObject GrBT2;
  		byte[] bytes = screenShot.EncodeToPNG();
  		// The name includes the time to the second, so two saves within the same second write to
  		// the same file.
- 		string filename = "/mnt/sdcard/Miss Universe Beauty Salon:_"+System.DateTime.Now.ToString("hhmmssMMddyyyy")+".png"; 
+ 		string filename = "/mnt/sdcard/Miss Universe Beauty Salon:_"+System.DateTime.Now.ToString("HHmmssMMddyyyy")+".png"; 
  		System.IO.File.WriteAllBytes(filename, bytes);
 	
 	}

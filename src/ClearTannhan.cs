@@ -40,6 +40,9 @@ public AudioClip audioClean;
 					GameObject.Find("BGScreen").GetComponent<SoundEffect>().PlayAudioFinishAction();
 					}
 					Destroy(other.gameObject);
+					// Destroy waits for the frame's end; with its collider off the target gets no
+					// second finish from another physics step in this frame.
+					other.enabled = false;
 					 
 					Instantiate(eff);
 					Parent.StopMove();

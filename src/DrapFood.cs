@@ -97,8 +97,8 @@ public class DrapFood : MonoBehaviour {
 		MouthAni.GetComponent<Collider2D>().enabled = true;
 		MouthAni.SetInteger("state",0);		
 		audio.Stop();
-		// Boy voice when Char1 has eaten, girl voice otherwise.
-		if (Control.Char1_Eaten)
+		// Boy voice when this item fed Char1, girl voice otherwise.
+		if (MouthAni.name == "MouthChar1")
 		{
 			SoundPlayBoy.PlayAudioFinishAction();
 		}

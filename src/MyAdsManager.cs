@@ -102,6 +102,7 @@ public class MyAdsManager : MonoBehaviour {
 	/// </summary>
 	public void HandleInterstitialClosed(object sender, System.EventArgs args)
 	{
+		interstitial.Destroy();
 		interstitial = new InterstitialAd(INTERSTITITALID);
 		
 		interstitial.OnAdClosed += HandleInterstitialClosed;

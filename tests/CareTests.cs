@@ -351,7 +351,7 @@ public class CareTests : Scene
 			Mouse(i * 3 - 7, 3);
 			Run(3.1f);
 		}
-		Assert.True(boy.audio.isPlaying);
+		Assert.False(boy.audio.isPlaying);
 		Done(k.ControlFinish);
 	}
 

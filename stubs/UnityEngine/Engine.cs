@@ -324,8 +324,10 @@ namespace UnityEngine
 					Send(c, "OnDestroy");
 					c.destroyed = true;
 				}
-				else
+				else if (o is GameObject)
 					Gone((GameObject)o);
+				else
+					o.destroyed = true;
 			}
 		}
 
