@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Section C of the jobs, C12 to C21: the care steps, feeding and sorting the garbage.
+// The care steps, feeding and sorting the garbage.
 public class CareTests : Scene
 {
 	EffDoneAction fx;
@@ -28,7 +28,7 @@ public class CareTests : Scene
 	void Done(FinishScreen f) { Assert.True(f.aniNext.enabled); Assert.Same(BG.audioFinishScreen, BG.audio.clip); }
 
 	[Fact]
-	public void C12_SoapFadesUnderTheToolThenTheNextGroupShows()
+	public void SoapFadesUnderTheToolThenTheNextGroupShows()
 	{
 		var b = Tool<ClearBubble>("Brush", -3, 0);
 		GameObject w = Obj("W"), h = G("H"), d = G("D"), n = Obj("N"), g = G("G");
@@ -70,7 +70,7 @@ public class CareTests : Scene
 	}
 
 	[Fact]
-	public void C13_MaskIsPaintedThenWashedOff()
+	public void MaskIsPaintedThenWashedOff()
 	{
 		var p = Canvas();
 		var t = new Texture2D(20, 20);
@@ -110,7 +110,7 @@ public class CareTests : Scene
 	}
 
 	[Fact]
-	public void C13_DisabledMaskOnlyClicks()
+	public void DisabledMaskOnlyClicks()
 	{
 		var p = Canvas();
 		var m = Mask(-3, p, new Texture2D(20, 20));
@@ -124,7 +124,7 @@ public class CareTests : Scene
 	}
 
 	[Fact]
-	public void C14_CucumberOnBothEyesThenTheNextGroup()
+	public void CucumberOnBothEyesThenTheNextGroup()
 	{
 		var c = Tool<DrapCucumber>("Slice", -3, 0);
 		GameObject h = G("H"), q = G("Q"), cg = G("CG"), ng = Obj("NG");
@@ -162,7 +162,7 @@ public class CareTests : Scene
 	}
 
 	[Fact]
-	public void C15_CucumberOnBothEyesFinishesTheScreen()
+	public void CucumberOnBothEyesFinishesTheScreen()
 	{
 		var d = Cuc();
 		Frames(1);
@@ -186,7 +186,7 @@ public class CareTests : Scene
 	}
 
 	[Fact]
-	public void C15_EarlyReleaseBringsTheBeginHintBack()
+	public void EarlyReleaseBringsTheBeginHintBack()
 	{
 		var d = Cuc();
 		Drag(-3, 0, 1, 0);
@@ -198,7 +198,7 @@ public class CareTests : Scene
 	}
 
 	[Fact]
-	public void C16_CreamBoxRunsItsAnimationThenTheNextItem()
+	public void CreamBoxRunsItsAnimationThenTheNextItem()
 	{
 		var k = Tool<DrapHopKem>("Box", -3, 0);
 		var an = Add<Animator>(k.gameObject);
@@ -223,7 +223,7 @@ public class CareTests : Scene
 	}
 
 	[Fact]
-	public void C17_PowderAfterFiveSecondsOfContactFinishes()
+	public void PowderAfterFiveSecondsOfContactFinishes()
 	{
 		var p = Tool<DrapPhan>("Puff", -3, 0);
 		p.Target = Box("Face", 1, 0).collider2D; p.ControlFinish = Fin(); p.effPhan = Obj("E");
@@ -242,7 +242,7 @@ public class CareTests : Scene
 	}
 
 	[Fact]
-	public void C18_RubbingTheOintmentGrowsFadesThenTheNextControl()
+	public void RubbingTheOintmentGrowsFadesThenTheNextControl()
 	{
 		var o = Obj("Cream");
 		o.transform.localScale = new Vector3(.95f, .95f, 1);
@@ -267,7 +267,7 @@ public class CareTests : Scene
 	}
 
 	[Fact]
-	public void C19_ItemDroppedInTheDustbinThenTheBinLeaves()
+	public void ItemDroppedInTheDustbinThenTheBinLeaves()
 	{
 		var bin = Box("Bin", 1, -6, "Dustbin");
 		var an = Add<Animator>(bin);
@@ -311,7 +311,7 @@ public class CareTests : Scene
 	static Animator Mouth(int i) => Add<Animator>(Box("MouthChar" + i, i * 3 - 7, 3, "MouthTarget"));
 
 	[Fact]
-	public void C20_FeedingAllFourFinishesTheScreen()
+	public void FeedingAllFourFinishesTheScreen()
 	{
 		girl = Voice(); boy = Voice(); fx = Fx(); k = Add<Control5>(G("C"), c => c.ControlFinish = Fin());
 		var m = new[] { null, Mouth(1), Mouth(2), Mouth(3), Mouth(4) };
@@ -371,7 +371,7 @@ public class CareTests : Scene
 	}
 
 	[Fact]
-	public void C21_SortingTheLastGarbageFinishesTheScreen()
+	public void SortingTheLastGarbageFinishesTheScreen()
 	{
 		var b = Bins();
 		var g = Trash(0, b[0]);
@@ -395,7 +395,7 @@ public class CareTests : Scene
 	}
 
 	[Fact]
-	public void C21_AnotherBinIsIgnored()
+	public void AnotherBinIsIgnored()
 	{
 		var g = Trash(0, Bins()[1]);
 		Drag(0, -3, 3, 0);

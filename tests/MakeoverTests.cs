@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 using T = LayerCustom.Type;
 
-// Section D of the jobs: makeover items, eyes, hints and the photo.
+// The makeover items, eyes, hints and the photo.
 public class MakeoverTests : Scene
 {
 	static Sprite S() => Sprite.Create(new Texture2D(2, 2), new Rect(0, 0, 2, 2), new Vector2(.5f, .5f));
@@ -29,7 +29,7 @@ public class MakeoverTests : Scene
 	static void Choose(ItemManager m, int i) => Add<ChangeModelWithIndex>(new GameObject("B"), c => { c.Model = m; c.index = i; }).gameObject.SendMessage("ChangeModel");
 
 	[Fact]
-	public void D1_ChoosingAnItemShowsSavesAndLayersIt()
+	public void ChoosingAnItemShowsSavesAndLayersIt()
 	{
 		var face = Im("Face");
 		R(face).sortingOrder = 5;
@@ -59,7 +59,7 @@ public class MakeoverTests : Scene
 	}
 
 	[Fact]
-	public void D1_Check_PausedNothingChanges()
+	public void PausedChoosingChangesNothing()
 	{
 		var hair = Im("Hair");
 		Time.timeScale = 0;
@@ -82,7 +82,7 @@ public class MakeoverTests : Scene
 	}
 
 	[Fact]
-	public void D2_EyeColourFliesToTheIrisThenChangesIt()
+	public void EyeColourFliesToTheIrisThenChangesIt()
 	{
 		Eye(false);
 		Assert.False(ui.collider2D.enabled);
@@ -99,7 +99,7 @@ public class MakeoverTests : Scene
 	}
 
 	[Fact]
-	public void D2_Check_WhileAnotherItemIsInUseNothingStarts()
+	public void WhileAnotherItemIsInUseNothingStarts()
 	{
 		Eye(true);
 		Assert.True(ui.collider2D.enabled);
@@ -130,7 +130,7 @@ public class MakeoverTests : Scene
 	}
 
 	[Fact]
-	public void D3_LensBrowEyelinerActionsChangeTheTarget()
+	public void LensBrowEyelinerActionsChangeTheTarget()
 	{
 		Act<EyeColorUI, EyeColorAction>(0, (u, a, p, e) => { u.EyeColorAction = a; u.ScreenCurrentControl = p; }, (a, t, u) => { a.timeAction = .5f; a.EyeColor = t; a._EyeColorUI = u; });
 		Act<EyeBrowUI, EyebrowAction>(0, (u, a, p, e) => { u.EyeBrowAction = a; u.ScreenCurrentControl = p; }, (a, t, u) => { a.timeAction = .5f; a.Eyebrow = t; a._EyeBrowUI = u; });
@@ -138,7 +138,7 @@ public class MakeoverTests : Scene
 	}
 
 	[Fact]
-	public void D4_TheEyeSitsTowardsThePointer()
+	public void TheEyeSitsTowardsThePointer()
 	{
 		var h = Obj("Head", 1, 1);
 		var e = Obj("Eye", 1, 1, 0, h.transform);
@@ -164,7 +164,7 @@ public class MakeoverTests : Scene
 	}
 
 	[Fact]
-	public void D5_PressShowsTheHintReleaseHidesIt()
+	public void PressShowsTheHintReleaseHidesIt()
 	{
 		var tip = Hint("Nose");
 		Assert.True(tip.activeSelf);
@@ -173,10 +173,10 @@ public class MakeoverTests : Scene
 	}
 
 	[Fact]
-	public void D5_Check_NoSuchObjectNothingHappens() => Assert.False(Hint("Lips").activeSelf);
+	public void HintOfNoSuchObjectDoesNothing() => Assert.False(Hint("Lips").activeSelf);
 
 	[Fact]
-	public void D6_PhotoShowsTheShotThenSavesItAsPng()
+	public void PhotoShowsTheShotThenSavesItAsPng()
 	{
 		Directory.CreateDirectory("/mnt/sdcard");
 		var t0 = DateTime.Now.AddSeconds(-1);
@@ -206,7 +206,7 @@ public class MakeoverTests : Scene
 	}
 
 	[Fact]
-	public void D6_ClosingThePhotoShowsTheGroupsUnlessPaused()
+	public void ClosingThePhotoShowsTheGroupsUnlessPaused()
 	{
 		var g1 = Obj("Gr1");
 		var gr = Obj("Frame");

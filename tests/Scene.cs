@@ -6,7 +6,7 @@ using Xunit;
 // The engine stand-in's state is static, so the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Builds a job's objects as a scene file would hold them, on an empty scene with "Main Camera"
+// Builds a step's objects as a scene file would hold them, on an empty scene with "Main Camera"
 // (one world unit is 60 pixels, the origin at the screen's middle) and "BGScreen".
 public abstract class Scene
 {

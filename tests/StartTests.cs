@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Sections A and B of the jobs: loading, remote settings, ads, back key, level select and menus.
+// The start: loading, remote settings, ads, back key, level select and menus.
 public class StartTests : Scene
 {
 	static LoadRemotePolicy Policy(string name, string link, string end)
@@ -25,7 +25,7 @@ public class StartTests : Scene
 	[InlineData(2, 3, 4, 4f)]
 	[InlineData(3, 3, 0, 0f)]
 	[InlineData(3, 9, 0, 0f)]
-	public void A1_LoadingShowsTheAdAndOpensTheLevel(int kase, int scene, int shown, float opensAt)
+	public void LoadingShowsTheAdAndOpensTheLevel(int kase, int scene, int shown, float opensAt)
 	{
 		PlayerPrefs.SetInt("Scene", scene);
 		var policy = Policy("LoadAdsApp", "", "");
@@ -59,7 +59,7 @@ public class StartTests : Scene
 	}
 
 	[Fact]
-	public void A2_RemoteSettingsAreFetchedAndHandedOn()
+	public void RemoteSettingsAreFetchedAndHandedOn()
 	{
 		string dir = Path.GetTempPath(), a = Path.Combine(dir, "reply_a.txt"), b = Path.Combine(dir, "reply_b.txt");
 		File.WriteAllText(a, "parents=on|policy=On|case=1|load=7|show=3|open=o1|full=f1|admob=m1|banner=b1");
@@ -80,7 +80,7 @@ public class StartTests : Scene
 	}
 
 	[Fact]
-	public void A3_AdsAreMadeOnceShownHiddenAndCapped()
+	public void AdsAreMadeOnceShownHiddenAndCapped()
 	{
 		On(Add<MyAdsManager>(Obj("Ads")).gameObject);
 		var first = MyAdsManager.interstitial;
@@ -107,7 +107,7 @@ public class StartTests : Scene
 	}
 
 	[Fact]
-	public void A4_BackKeyClosesPopupsThenTogglesTheQuitDialog()
+	public void BackKeyClosesPopupsThenTogglesTheQuitDialog()
 	{
 		var canvas = Obj("Canvas");
 		var gr = Add<GraphicRaycaster>(canvas);
@@ -156,7 +156,7 @@ public class StartTests : Scene
 
 	static int State(GameObject o) { return o.GetComponent<Animator>().GetInteger("state"); }
 
-	// B1 and B2: animation event ev on a (next level b open), then on b (next level c locked).
+	// The level buttons and icons: animation event ev on a (next level b open), then on b (next level c locked).
 	static void NextEffects(string ev, GameObject a, GameObject b)
 	{
 		a.SendMessage(ev);
@@ -169,7 +169,7 @@ public class StartTests : Scene
 	}
 
 	[Fact]
-	public void B1_LevelButtonsOpenByFlagAndAnimateTheNext()
+	public void LevelButtonsOpenByFlagAndAnimateTheNext()
 	{
 		GameObject a = Button(1, 0), b = Button(2, 1), c = Button(3, 0);
 		foreach (var o in new[] { a, b, c })
@@ -185,7 +185,7 @@ public class StartTests : Scene
 	}
 
 	[Fact]
-	public void B2_LevelIconsOpenOnlyByFlag()
+	public void LevelIconsOpenOnlyByFlag()
 	{
 		GameObject a = Button(1, 0), b = Button(2, 1), c = Button(3, 0);
 		foreach (var o in new[] { a, b })
@@ -198,7 +198,7 @@ public class StartTests : Scene
 	}
 
 	[Fact]
-	public void B3_ButtonGroupsShowOneAndHideTheRest()
+	public void ButtonGroupsShowOneAndHideTheRest()
 	{
 		GameObject g1 = Obj("G1"), g2 = Obj("G2"), mine = Obj("Mine");
 		On(g1, g2);
@@ -210,7 +210,7 @@ public class StartTests : Scene
 	}
 
 	[Fact]
-	public void B4_FinishScreenAndEffects()
+	public void FinishScreenAndEffects()
 	{
 		var next = Add<Animator>(Obj("Next"), a => a.enabled = false);
 		var eff = Obj("FinishEff");

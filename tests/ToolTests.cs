@@ -2,11 +2,11 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Section C of the jobs: dragging the tools and every step of the salon.
+// Dragging the tools and every step of the salon.
 public class ToolTests : Scene
 {
 	[Fact]
-	public void C2_WashingFadesEachSpotThenTheNextToolComes()
+	public void WashingFadesEachSpotThenTheNextToolComes()
 	{
 		var next = Tool<ActiveToPlay>("Tool2", 3, 3);
 		var sponge = Tool<ClearWater>("Sponge", -3, 0);
@@ -86,7 +86,7 @@ public class ToolTests : Scene
 	}
 
 	[Fact]
-	public void C1_DraggingAToolLiftsItFollowsThePointerAndComesHome()
+	public void DraggingAToolLiftsItFollowsThePointerAndComesHome()
 	{
 		var s = Tool<DrapShower>("Shower", -3, 0);
 		var d = s.GetComponent<DrapItem>();
@@ -136,7 +136,7 @@ public class ToolTests : Scene
 		Assert.Equal(0, child.sortingOrder + r.sortingOrder);
 	}
 
-	// C3 and C4 share their fields and their finish.
+	// The eye cream and the body cream share their fields and their finish.
 	static ClearWater Cream(dynamic c)
 	{
 		var next = Tool<ClearWater>("Sponge", 3, 3);
@@ -160,7 +160,7 @@ public class ToolTests : Scene
 	}
 
 	[Fact]
-	public void C3_EyeCreamFadesAndTheSpongeComesWithItsNextItem()
+	public void EyeCreamFadesAndTheSpongeComesWithItsNextItem()
 	{
 		var c = Tool<ClearKemduong>("Cream", -3, 0);
 		var next = Cream(c);
@@ -173,7 +173,7 @@ public class ToolTests : Scene
 	}
 
 	[Fact]
-	public void C4_BodyCreamTakesItsHintsAndClearsTheSpongesFirstHint()
+	public void BodyCreamTakesItsHintsAndClearsTheSpongesFirstHint()
 	{
 		var c = Tool<ClearKemduongthe>("Cream", -3, 0);
 		c.Help = new[] { Obj("A"), Obj("B") };
@@ -189,7 +189,7 @@ public class ToolTests : Scene
 	}
 
 	[Fact]
-	public void C5_FrecklesFadeSlowlyThenTheNextToolComes()
+	public void FrecklesFadeSlowlyThenTheNextToolComes()
 	{
 		var c = Tool<ClearTannhan>("Pen", -3, 0);
 		var next = Next();
@@ -208,7 +208,7 @@ public class ToolTests : Scene
 	}
 
 	[Fact]
-	public void C6_LooseHairsFadeWithAHairEffectOnceASecond()
+	public void LooseHairsFadeWithAHairEffectOnceASecond()
 	{
 		var c = Tool<ClearTocroi>("Tweezer", -3, 0);
 		var next = Next();
@@ -234,7 +234,7 @@ public class ToolTests : Scene
 	}
 
 	[Fact]
-	public void C7_SpotsFadeAndShowTheNextSpotsHint()
+	public void SpotsFadeAndShowTheNextSpotsHint()
 	{
 		var c = Tool<Chuabenh>("Pen", -3, 0);
 		var next = Next();
@@ -258,7 +258,7 @@ public class ToolTests : Scene
 	}
 
 	[Fact]
-	public void C8_SqueezedSpotsGoWithASoundThenTheNextToolComes()
+	public void SqueezedSpotsGoWithASoundThenTheNextToolComes()
 	{
 		var c = Tool<Nanmun>("Pin", -3, 0);
 		var next = Next();
@@ -277,7 +277,7 @@ public class ToolTests : Scene
 	}
 
 	[Fact]
-	public void C9_AcneCreamMarksEachSpotDoneAndShowsTheNextHint()
+	public void AcneCreamMarksEachSpotDoneAndShowsTheNextHint()
 	{
 		var c = Tool<Lammomun>("Tube", -3, 0);
 		var next = Next();
@@ -304,7 +304,7 @@ public class ToolTests : Scene
 	}
 
 	[Fact]
-	public void C10_BrowHairsGoOnePerPointFourSecondsThenTheGroupMoves()
+	public void BrowHairsGoOnePerPointFourSecondsThenTheGroupMoves()
 	{
 		var c = Tool<ClearLongmayroi>("Brush", -3, 0);
 		var g = Add<TweenManager>(Obj("Gr"), t => t.NewPosition = new Vector3(0, 5, 0));
@@ -334,7 +334,7 @@ public class ToolTests : Scene
 	}
 
 	[Fact]
-	public void C11_StrayBrowHairsGoAtATouchThenTheTipIsDone()
+	public void StrayBrowHairsGoAtATouchThenTheTipIsDone()
 	{
 		var p = Tool<ActiveToPlay>("Tweezer", -3, 0);
 		var next = Next();
