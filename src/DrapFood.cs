@@ -86,10 +86,10 @@ public class DrapFood : MonoBehaviour {
 	{		
 		PlayAudio();	
 		MouthAni.SetInteger("state",1);
-		TweenParms temp = new TweenParms();
-		temp.Prop("localScale", new Vector3(0.1f, 0.1f, 1));
-		temp.Prop("rotation", new Vector3(0,0,-50), true);
-		HOTween.To (transform, 3, temp).ApplyCallback(CallbackType.OnComplete, EatenDone);
+		TweenParms parms = new TweenParms();
+		parms.Prop("localScale", new Vector3(0.1f, 0.1f, 1));
+		parms.Prop("rotation", new Vector3(0,0,-50), true);
+		HOTween.To (transform, 3, parms).ApplyCallback(CallbackType.OnComplete, EatenDone);
 	}
 	
 	void EatenDone ()

@@ -206,7 +206,7 @@ public class DrapItem : MonoBehaviour {
 				help.SetActive(false);
 		}
 
-		RestorePostionToUse ();
+		RestorePositionToUse ();
 		// The collider stays off during the 1 s return so the tool cannot be grabbed mid-tween.
 		// FinishBack turns it back on.
 		collider2D.enabled = false;
@@ -217,7 +217,7 @@ public class DrapItem : MonoBehaviour {
         }
 	}
 
-	private void RestorePostionToUse() {
+	private void RestorePositionToUse() {
 		TweenParms parms = new TweenParms();
 		parms.Prop("localPosition", positionDefaultToUse); 
 
@@ -260,14 +260,14 @@ public class DrapItem : MonoBehaviour {
 		}
 	}
 
-	private bool b;
+	private bool activeColliderWhenBack;
 
 	/// <summary>
-	/// b decides whether the collider comes back on when the tween completes. Callers here pass
-	/// false, so the tool stays inert after its task.
+	/// activeColliderWhenBack decides whether the collider comes back on when the tween
+	/// completes. Callers here pass false, so the tool stays inert after its task.
 	/// </summary>
 	public void SetPosDefault_MoveEff(bool activeCollider) {
-		b = activeCollider;
+		activeColliderWhenBack = activeCollider;
 		if (PlaySoundDrap) {
 			audio.Stop();
 		}
@@ -303,7 +303,7 @@ public class DrapItem : MonoBehaviour {
 	void RestorePosDefaultDone()
 	{
 		BackupLayer ();
-		if(b)
+		if(activeColliderWhenBack)
 		collider2D.enabled = true;
 
         if (GrButtonSetting != null)

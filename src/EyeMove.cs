@@ -21,10 +21,10 @@ public class EyeMove : MonoBehaviour {
 	/// </summary>
 	public void MoveToTarget ()
 	{
-		TweenParms temp = new TweenParms();
-		temp.Prop("position", Target.position);
-		temp.Prop("localScale", new Vector3(1,1,1));
-		HOTween.To (transform, 1.5f, temp).ApplyCallback(CallbackType.OnComplete, ChangeTarget);
+		TweenParms parms = new TweenParms();
+		parms.Prop("position", Target.position);
+		parms.Prop("localScale", new Vector3(1,1,1));
+		HOTween.To (transform, 1.5f, parms).ApplyCallback(CallbackType.OnComplete, ChangeTarget);
 	}
 	
 	void ChangeTarget ()

@@ -4,7 +4,7 @@ public class FullScreen : MonoBehaviour {
 
 	public GameObject DialogQuit;
 	
-	private GraphicRaycaster[] gr;
+	private GraphicRaycaster[] raycasters;
 	// Use this for initialization
 	//FIXED SCREEN
 	public bool EnableBanner;
@@ -14,11 +14,11 @@ public class FullScreen : MonoBehaviour {
 		// for that shape.
 		GameObject.Find("Main Camera").GetComponent<Camera>().aspect=5.0f/3;
 		
-		gr = FindObjectsOfType(typeof(GraphicRaycaster)) as GraphicRaycaster[];
-		if (gr != null)
+		raycasters = FindObjectsOfType(typeof(GraphicRaycaster)) as GraphicRaycaster[];
+		if (raycasters != null)
 		{
 
-			foreach (GraphicRaycaster g in gr) {
+			foreach (GraphicRaycaster g in raycasters) {
 				// Lets 2D and 3D colliders in front of the canvas also block UI clicks.
 				g.blockingObjects = GraphicRaycaster.BlockingObjects.All;
 			}

@@ -59,19 +59,19 @@ public class GarbageType : MonoBehaviour {
 	/// </summary>
 	void MoveUp ()
 	{
-		TweenParms temp = new TweenParms();
-		temp.Prop("position", Target.transform.position + new Vector3(0,1,0));		
-		temp.Prop("rotation", new Vector3(0,0,720), true);
-		HOTween.To (transform, 0.7f, temp).ApplyCallback(CallbackType.OnComplete, MoveDown);
+		TweenParms parms = new TweenParms();
+		parms.Prop("position", Target.transform.position + new Vector3(0,1,0));		
+		parms.Prop("rotation", new Vector3(0,0,720), true);
+		HOTween.To (transform, 0.7f, parms).ApplyCallback(CallbackType.OnComplete, MoveDown);
 	}
 	
 	void MoveDown ()
 	{
 		// Switches to sorting order 0 for the drop into the bin.
 		renderer.sortingOrder = 0;
-		TweenParms temp = new TweenParms();
-		temp.Prop("position", Target.transform.position);		
-		HOTween.To (transform, 0.7f, temp).ApplyCallback(CallbackType.OnComplete, MoveDone);
+		TweenParms parms = new TweenParms();
+		parms.Prop("position", Target.transform.position);		
+		HOTween.To (transform, 0.7f, parms).ApplyCallback(CallbackType.OnComplete, MoveDone);
 	}
 	
 	void MoveDone ()

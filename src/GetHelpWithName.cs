@@ -20,8 +20,8 @@ public class GetHelpWithName : MonoBehaviour {
 		// child.
 		if(GameObject.Find(nameTarget)!=null)
 		{
-			GameObject tmp=GameObject.Find(nameTarget);
-			tmp.transform.GetChild(0).gameObject.SetActive(true);
+			GameObject target=GameObject.Find(nameTarget);
+			target.transform.GetChild(0).gameObject.SetActive(true);
 		}
 	}
 	
@@ -34,9 +34,9 @@ public class GetHelpWithName : MonoBehaviour {
 	{
 		if(GameObject.Find(nameTarget)!=null)
 		{
-			GameObject tmp=GameObject.Find(nameTarget);
+			GameObject target=GameObject.Find(nameTarget);
 			
-			tmp.transform.GetChild(0).gameObject.SetActive(false);
+			target.transform.GetChild(0).gameObject.SetActive(false);
 		}		
 	}
 }

@@ -70,15 +70,15 @@ public class LoadRemotePolicy : MonoBehaviour {
 	/// </summary>
 	void ParseDataServerEnd(string data)
 	{		
-		string[] tmp=data.Split('|');
+		string[] fields=data.Split('|');
 			
-		string[] tmpW=tmp[2].Split('=');
-		string[] tmpH=tmp[3].Split('=');
+		string[] tmpWidth=fields[2].Split('=');
+		string[] tmpHeight=fields[3].Split('=');
 			
-		GameObject.Find("LoadAdsApp").GetComponent<LoadXmlImage>().ParseDataServerEnd(tmpH[1],tmpW[1]);
+		GameObject.Find("LoadAdsApp").GetComponent<LoadXmlImage>().ParseDataServerEnd(tmpHeight[1],tmpWidth[1]);
 			
-		string[] tmpAdOpen=tmp[0].Split('=');
-		string[] tmpAdFull=tmp[1].Split('=');
+		string[] tmpAdOpen=fields[0].Split('=');
+		string[] tmpAdFull=fields[1].Split('=');
 			
 		GameObject.Find("LoadAdsApp").GetComponent<LoadAdsInApp>().ParseDataServerEnd(tmpAdOpen[1],tmpAdFull[1]);			
 	}
@@ -105,29 +105,29 @@ public class LoadRemotePolicy : MonoBehaviour {
 	/// </summary>
 	void ParseDataServer(string data)
 	{		
-			string[] tmp=data.Split('|');
+			string[] fields=data.Split('|');
 			
-			string[] tmpParentsEnable=tmp[0].Split('=');
-			string[] tmpPolicyEnable=tmp[1].Split('=');
+			string[] tmpParentsEnable=fields[0].Split('=');
+			string[] tmpPolicyEnable=fields[1].Split('=');
 			
 			// Only the exact lowercase value "on" enables; anything else switches the prompt off.
 			string any="on";
 			
-			string[] tmpLoadingCas=tmp[2].Split('=');
-			string[] tmpLoadingTime=tmp[3].Split('=');
-			string[] tmpShowTime=tmp[4].Split('=');
+			string[] tmpLoadingCase=fields[2].Split('=');
+			string[] tmpLoadingTime=fields[3].Split('=');
+			string[] tmpShowTime=fields[4].Split('=');
 			
-			caseToUse=int.Parse(tmpLoadingCas[1]);
+			caseToUse=int.Parse(tmpLoadingCase[1]);
 			loadTime=int.Parse(tmpLoadingTime[1]);
 			showTime=int.Parse(tmpShowTime[1]);
 			
-			string[] tmpAdMobStt=tmp[7].Split('=');
-			string[] tmpBannerStt=tmp[8].Split('=');
+			string[] tmpAdMobStt=fields[7].Split('=');
+			string[] tmpBannerStt=fields[8].Split('=');
 			
 			GameObject.Find("LoadAdsApp").GetComponent<LoadXmlImage>().ParseDataServer(tmpBannerStt[1],tmpAdMobStt[1]);
 			
-			string[] tmpAdOpenStt=tmp[5].Split('=');
-			string[] tmpFullAdsStt=tmp[6].Split('=');
+			string[] tmpAdOpenStt=fields[5].Split('=');
+			string[] tmpFullAdsStt=fields[6].Split('=');
 			
 			GameObject.Find("LoadAdsApp").GetComponent<LoadAdsInApp>().ParseDataServer(tmpAdOpenStt[1],tmpFullAdsStt[1]);
 

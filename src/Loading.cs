@@ -63,10 +63,10 @@ public class Loading : MonoBehaviour {
 		
 		// Two animation lengths per load: with loadTime 5 the speed is 0.4. loadTime 0 gives
 		// infinite speed.
-		float animationShow = 2 / (float)loadTime;
-		Debug.Log("animationShow "+animationShow);
+		float animationSpeed = 2 / (float)loadTime;
+		Debug.Log("animationSpeed "+animationSpeed);
 		
-		GameObject.Find("ImageLoad").gameObject.GetComponent<Animator>().speed=animationShow;
+		GameObject.Find("ImageLoad").gameObject.GetComponent<Animator>().speed=animationSpeed;
 		GameObject.Find("ImageLoad").gameObject.GetComponent<Animator>().enabled=true;
 		
 		InvokeRepeating("loadingCase", 1f, 1f);
@@ -99,8 +99,8 @@ public class Loading : MonoBehaviour {
 	
 	void docase2()
 	{
-		float animationShow = 2 / (float)loadTime;
-		GameObject.Find("ImageLoad").gameObject.GetComponent<Animator>().speed=animationShow;
+		float animationSpeed = 2 / (float)loadTime;
+		GameObject.Find("ImageLoad").gameObject.GetComponent<Animator>().speed=animationSpeed;
 		GameObject.Find("ImageLoad").gameObject.GetComponent<Animator>().enabled=true;
 		// The immediate call moves the count from -1 to 0; with loadTime 0 it already calls Next
 		// here.

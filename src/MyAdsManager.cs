@@ -11,8 +11,8 @@ public class MyAdsManager : MonoBehaviour {
 	//BANNER
 	static string BANNERID="ca-app-pub-0000000000000000/0000000000";
 	
-	//INTERSTITITAL
-	static string INTERSTITITALID="ca-app-pub-0000000000000000/0000000001";
+	//INTERSTITIAL
+	static string INTERSTITIALID="ca-app-pub-0000000000000000/0000000001";
 	
 	
 	private static AdRequest request;
@@ -46,7 +46,7 @@ public class MyAdsManager : MonoBehaviour {
 		bannerView.LoadAd(request);        
 		
 		//INTERSTITIAL
-		interstitial = new InterstitialAd(INTERSTITITALID);
+		interstitial = new InterstitialAd(INTERSTITIALID);
 		interstitial.OnAdClosed += HandleInterstitialClosed;
 		AdRequest request2 = new AdRequest.Builder().Build();
 		interstitial.LoadAd(request2);
@@ -103,7 +103,7 @@ public class MyAdsManager : MonoBehaviour {
 	public void HandleInterstitialClosed(object sender, System.EventArgs args)
 	{
 		interstitial.Destroy();
-		interstitial = new InterstitialAd(INTERSTITITALID);
+		interstitial = new InterstitialAd(INTERSTITIALID);
 		
 		interstitial.OnAdClosed += HandleInterstitialClosed;
 		AdRequest request2 = new AdRequest.Builder().Build();
