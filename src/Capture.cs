@@ -54,8 +54,7 @@ public GameObject GrBT2;
 		RenderTexture.active = renderTexture;
 		screenShot.ReadPixels(new Rect(0, 0, renderTexture.width, renderTexture.height), 0, 0);
 		screenShot.Apply();
-		Sprite img =     Sprite.Create(screenShot, new Rect(0,0,screenShot.width,screenShot.height), new Vector2(0.5f, 0.5f));
-		imgKhunghinh.sprite = img;
+		imgKhunghinh.sprite = Sprite.Create(screenShot, new Rect(0,0,screenShot.width,screenShot.height), new Vector2(0.5f, 0.5f));
 		// Give the camera back its screen output and clear the active target, or later frames keep
 		// drawing off screen.
 		camera.targetTexture = null;

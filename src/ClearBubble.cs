@@ -37,7 +37,7 @@ public GameObject CurrentGr;
 					Check = false;
 					effManager.CreatEff(Transformeff);
 					Parent.StopMove();
-					Parent.GetComponent<DrapItem>().SetPosDefault_MoveEff(false);
+					Parent.SetPosDefault_MoveEff(false);
 					// The 1.1s delay lets the finish effect play before the next group shows.
 					Invoke("Next",1.1f);
 				 
@@ -59,7 +59,7 @@ public GameObject CurrentGr;
                 if (other.gameObject.tag ==  TagClean )
                     { 
 					if(Dirty != null){
-					Destroy(Dirty.gameObject);
+					Destroy(Dirty);
 					}
 					if(HelpTarget.activeInHierarchy)
 					{

@@ -72,7 +72,7 @@ private bool Check;
 						// the matching hint.
 						for(int i = 1; i<=3;i++){
 							 if(other.gameObject.name == "Kemduongthe"+i){
-								  Destroy(Help[i-1].gameObject);
+								  Destroy(Help[i-1]);
 							 }
 						}
 					 Destroy(other.gameObject);

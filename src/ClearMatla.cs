@@ -87,7 +87,7 @@ public GameObject VetBanFace;
 		}
 		if(FinishGr)
 		 {
-			 Destroy(CurrentGR.gameObject);
+			 Destroy(CurrentGR);
 			 NextGr.SetActive(true);
 		 }else{
 			Next.Active();

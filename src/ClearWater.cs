@@ -52,7 +52,7 @@ public class ClearWater : MonoBehaviour {
 		if (FinishGr == false) {
 			NextItem.Active ();
 		} else {
-			Destroy(CurrentGR.gameObject);
+			Destroy(CurrentGR);
 			NextGR.SetActive(true);
 		}
 	}

@@ -35,7 +35,7 @@ public class DrapCucumber : MonoBehaviour {
 		if (other.Equals (TargetEye1)) 
 		{
 			SoundPlay.PlayAudioFinishAction();
-			Destroy(Help1.gameObject);
+			Destroy(Help1);
 			TargetEye1.enabled = false;
 			TargetEye1.GetComponent<SpriteRenderer> ().enabled = true;
 			DoneAction1 = true;
@@ -44,7 +44,7 @@ public class DrapCucumber : MonoBehaviour {
 
 		if (other.Equals (TargetEye2)) {
 			SoundPlay.PlayAudioFinishAction();
-			Destroy(Help2.gameObject);
+			Destroy(Help2);
 			TargetEye2.enabled = false;
 			TargetEye2.GetComponent<SpriteRenderer> ().enabled = true;
 			DoneAction2 = true;

@@ -8,9 +8,8 @@ public class GetLocalPosToUseDrap : MonoBehaviour {
 	}
 	
 	public void GetLocal () {
-		Vector3 localPosDefault=transform.localPosition;
 		// Stores the starting local position on DrapItem in Awake, before any Start can move the
 		// item.
-		GetComponent<DrapItem>().positionDefaultToUse=localPosDefault;		
+		GetComponent<DrapItem>().positionDefaultToUse=transform.localPosition;		
 	}
 }

@@ -3,8 +3,6 @@ using System.Collections;
 
 public class LoadRemotePolicy : MonoBehaviour {
 	
-	private string StringDataJson;
-	
 	public enum ParentsControl{
 		Off = 0,
 		On = 1,
@@ -59,8 +57,7 @@ public class LoadRemotePolicy : MonoBehaviour {
 		// On error the defaults stay, so loadTime 5, showTime 2 and case 2 are used.
 		if(www.error == null)
 		{
-			StringDataJson=www.text.ToString();
-			ParseDataServerEnd(StringDataJson);
+			ParseDataServerEnd(www.text);
 		}
 	}
 	
@@ -94,8 +91,7 @@ public class LoadRemotePolicy : MonoBehaviour {
 		yield return www;
 		if(www.error == null)
 		{
-			StringDataJson=www.text.ToString();
-			ParseDataServer(StringDataJson);
+			ParseDataServer(www.text);
 		}
 	}
 	
@@ -109,9 +105,6 @@ public class LoadRemotePolicy : MonoBehaviour {
 			
 			string[] tmpParentsEnable=fields[0].Split('=');
 			string[] tmpPolicyEnable=fields[1].Split('=');
-			
-			// Only the exact lowercase value "on" enables; anything else switches the prompt off.
-			string any="on";
 			
 			string[] tmpLoadingCase=fields[2].Split('=');
 			string[] tmpLoadingTime=fields[3].Split('=');
@@ -131,7 +124,8 @@ public class LoadRemotePolicy : MonoBehaviour {
 			
 			GameObject.Find("LoadAdsApp").GetComponent<LoadAdsInApp>().ParseDataServer(tmpAdOpenStt[1],tmpFullAdsStt[1]);
 
-			if(tmpParentsEnable[1].Equals(any))
+			// Only the exact lowercase value "on" enables; anything else switches the prompt off.
+			if(tmpParentsEnable[1].Equals("on"))
 			{
 				BtPrivacyShow=ParentsControl.On;
 			}
@@ -140,7 +134,7 @@ public class LoadRemotePolicy : MonoBehaviour {
 				BtPrivacyShow=ParentsControl.Off;
 			}
 			
-			if(tmpPolicyEnable[1].Equals(any))
+			if(tmpPolicyEnable[1].Equals("on"))
 			{
 				PolicyShow=PolicyControl.On;
 			}

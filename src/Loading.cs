@@ -16,9 +16,9 @@ public class Loading : MonoBehaviour {
 	void Start () {
 		MyAdsManager.HideBanner();
 
-		loadTime=(GameObject.Find("LoadAdsApp").GetComponent<LoadRemotePolicy>()).loadTime;
-		showTime=(GameObject.Find("LoadAdsApp").GetComponent<LoadRemotePolicy>()).showTime;
-		caseToUse=(GameObject.Find("LoadAdsApp").GetComponent<LoadRemotePolicy>()).caseToUse;
+		loadTime=GameObject.Find("LoadAdsApp").GetComponent<LoadRemotePolicy>().loadTime;
+		showTime=GameObject.Find("LoadAdsApp").GetComponent<LoadRemotePolicy>().showTime;
+		caseToUse=GameObject.Find("LoadAdsApp").GetComponent<LoadRemotePolicy>().caseToUse;
 
 		GameObject.Find("ImageLoad").GetComponent<Animator>().enabled=false;
 
@@ -66,8 +66,8 @@ public class Loading : MonoBehaviour {
 		float animationSpeed = 2 / (float)loadTime;
 		Debug.Log("animationSpeed "+animationSpeed);
 		
-		GameObject.Find("ImageLoad").gameObject.GetComponent<Animator>().speed=animationSpeed;
-		GameObject.Find("ImageLoad").gameObject.GetComponent<Animator>().enabled=true;
+		GameObject.Find("ImageLoad").GetComponent<Animator>().speed=animationSpeed;
+		GameObject.Find("ImageLoad").GetComponent<Animator>().enabled=true;
 		
 		InvokeRepeating("loadingCase", 1f, 1f);
 	}
@@ -100,8 +100,8 @@ public class Loading : MonoBehaviour {
 	void docase2()
 	{
 		float animationSpeed = 2 / (float)loadTime;
-		GameObject.Find("ImageLoad").gameObject.GetComponent<Animator>().speed=animationSpeed;
-		GameObject.Find("ImageLoad").gameObject.GetComponent<Animator>().enabled=true;
+		GameObject.Find("ImageLoad").GetComponent<Animator>().speed=animationSpeed;
+		GameObject.Find("ImageLoad").GetComponent<Animator>().enabled=true;
 		// The immediate call moves the count from -1 to 0; with loadTime 0 it already calls Next
 		// here.
 		doLoadingCount();

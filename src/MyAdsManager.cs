@@ -48,8 +48,7 @@ public class MyAdsManager : MonoBehaviour {
 		//INTERSTITIAL
 		interstitial = new InterstitialAd(INTERSTITIALID);
 		interstitial.OnAdClosed += HandleInterstitialClosed;
-		AdRequest request2 = new AdRequest.Builder().Build();
-		interstitial.LoadAd(request2);
+		interstitial.LoadAd(new AdRequest.Builder().Build());
 	}
 	
 	// Use this for initialization
@@ -106,8 +105,7 @@ public class MyAdsManager : MonoBehaviour {
 		interstitial = new InterstitialAd(INTERSTITIALID);
 		
 		interstitial.OnAdClosed += HandleInterstitialClosed;
-		AdRequest request2 = new AdRequest.Builder().Build();
-		interstitial.LoadAd(request2);
+		interstitial.LoadAd(new AdRequest.Builder().Build());
 		Debug.Log("close called");
 	}
 	
