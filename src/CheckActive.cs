@@ -9,7 +9,7 @@ public class CheckActive : MonoBehaviour {
 		// Level 1 is always playable. Other levels open only when the stored UnlockLevel flag for
 		// that level equals 1.
 		if(PlayerPrefs.GetInt("UnlockLevel"+level)==1||level==1){
-		GetComponent<SpriteRenderer>().color = new Color(1f,1f,1f,1f);
+		GetComponent<SpriteRenderer>().color = Color.white;
 		GetComponent<Collider2D>().enabled = true;
 		}
 	}

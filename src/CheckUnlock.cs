@@ -10,7 +10,7 @@ public int level;
 		// Unlike CheckActive, level 1 is not exempt here, so it needs its stored flag set to open.
 		if(PlayerPrefs.GetInt("UnlockLevel"+level)==1){
 			GetComponent<Collider2D>().enabled = true;
-		    GetComponent<SpriteRenderer>().color = new Color(1f,1f,1f,1f);
+		    GetComponent<SpriteRenderer>().color = Color.white;
 		}
 	}
 	

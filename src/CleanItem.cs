@@ -59,7 +59,7 @@ private GameObject geff;
 	void MoveOutEff(){
 		TweenParms OutEff = new TweenParms();
         OutEff.Prop("position", TargetPos+new Vector3(0,2,0));
-		OutEff.Prop("localScale", new Vector3(1,1,1));
+		OutEff.Prop("localScale", Vector3.one);
 		// The last argument makes the 720 degree rotation relative, so the item spins twice from
 		// its current angle.
 		OutEff.Prop("rotation", new Vector3(0,0,720), true);

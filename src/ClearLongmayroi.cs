@@ -83,7 +83,7 @@ private bool Creat;
 					Check = true;
 					Creat = true;
 					Invoke("ActiveCreat",0.4f);
-					Instantiate(effLongmayroi, transform.position, Quaternion.Euler(Vector3.zero));
+					Instantiate(effLongmayroi, transform.position, Quaternion.identity);
 					 
 					 Destroy(other.gameObject);
                     }

@@ -46,7 +46,7 @@ private bool Creat;
 					Creat = true;
 					// Spawns the hair effect at most once per second during contact.
 					Invoke("ActiveCreat",1f);
-					Instantiate(effTocroi, transform.position, Quaternion.Euler(Vector3.zero));
+					Instantiate(effTocroi, transform.position, Quaternion.identity);
 					}
 					Check = true;
 					PlayAudioClear();

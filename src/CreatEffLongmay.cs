@@ -76,7 +76,7 @@ public class CreatEffLongmay : MonoBehaviour {
 			Creat = true;
 			Invoke("ActiveCreat", 1f);
 			Instantiate(effParticles, transform.position,
-			            Quaternion.Euler(Vector3.zero));
+			            Quaternion.identity);
 		}
 	}
 

@@ -23,7 +23,7 @@ public class EyeMove : MonoBehaviour {
 	{
 		TweenParms parms = new TweenParms();
 		parms.Prop("position", Target.position);
-		parms.Prop("localScale", new Vector3(1,1,1));
+		parms.Prop("localScale", Vector3.one);
 		HOTween.To (transform, 1.5f, parms).ApplyCallback(CallbackType.OnComplete, ChangeTarget);
 	}
 	
